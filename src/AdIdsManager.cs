@@ -19,7 +19,7 @@ public class AdIdsManager : MonoBehaviour
     [Space(10)]
     public bool GoogleReward;
     public bool GoogleBanner;
-    public BannerPosition bannerPosition;
+    public AdsManagerCustom.BannerPosition bannerPosition;
     public string appId;
     public string interstitialId;
     public string bannerId;
