@@ -243,12 +243,12 @@ public class AdsManagerCustom : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses Unity Ads only and ignores the GoogleReward setting and the boolean result, so nothing
-    /// happens when no video is ready.
+    /// Unity Ads first; when no Unity video is ready and GoogleReward is set, AdMob's rewarded video.
     /// </summary>
     public void ShowRewardedVideo(Action callBackAction)
     {
-        ShowUnityAds_RewardedVideo(callBackAction);
+        if (!ShowUnityAds_RewardedVideo(callBackAction) && GoogleReward)
+            ShowAdmobRewardedVideo(callBackAction);
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ public class ScriptsTests : IDisposable
 {
     const string TestBanner = "AdMob banner ca-app-pub-3940256099942544/6300978111";
     const string TestInterstitial = "AdMob interstitial ca-app-pub-3940256099942544/1033173712";
+    const string TestRewarded = "AdMob rewarded ca-app-pub-3940256099942544/5224354917";
 
     readonly TextWriter console = Console.Out;
     readonly StringWriter shown = new StringWriter();
@@ -139,6 +140,19 @@ public class ScriptsTests : IDisposable
         AdsManagerCustom.instance.ShowAdmobRewardedVideo(Reward);
         Assert.Equal(2, rewards);
         Assert.DoesNotContain("AdMob rewarded", Shown());
+    }
+
+    [Fact]
+    public void RewardedVideoFallsBackToAdmobOnlyWithGoogleReward()
+    {
+        Started(ids => ids.TestMode = true);
+        AdsManagerCustom.instance.ShowRewardedVideo(Reward);
+        Assert.Equal(0, rewards);
+
+        Started(ids => { ids.TestMode = true; ids.GoogleReward = true; });
+        AdsManagerCustom.instance.ShowRewardedVideo(Reward);
+        Assert.Equal(1, rewards);
+        Assert.Contains(TestRewarded, Shown());
     }
 
     [Fact]
