@@ -1,5 +1,5 @@
-// Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api): no ad network; a load is kept as
-// a flag and showing an ad prints its id. Only what src/ calls.
+// Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api): no ad network; a load is remembered
+// and showing an ad prints its id. Only what src/ calls.
 using System;
 
 namespace GoogleMobileAds.Api
