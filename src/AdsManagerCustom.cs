@@ -24,7 +24,7 @@ public class AdsManagerCustom : MonoBehaviour
     AdRequest _banner, _interstitial, _rewardVideo;
     /// <summary>
     /// DontDestroyOnLoad is applied only while the shared firstime flag is false, so only the first
-    /// manager persists across scenes; later copies still overwrite instance.
+    /// manager persists across scenes and stays instance; later copies are destroyed.
     /// </summary>
     void Awake()
     {
@@ -34,8 +34,10 @@ public class AdsManagerCustom : MonoBehaviour
         {
             DontDestroyOnLoad(gameObject);
             GameManager.Instance.firstime = true;
+            instance = this;
         }
-        instance = this;
+        else
+            Destroy(gameObject);
     }
 
     void Start()
@@ -66,8 +68,8 @@ public class AdsManagerCustom : MonoBehaviour
     }
 
     /// <summary>
-    /// isInitialized.UnityAds is read right after Initialize, so it holds whatever
-    /// Advertisement.isInitialized reports at that moment.
+    /// isInitialized.UnityAds is read right after Initialize, before initialization finishes, so has()
+    /// asks Advertisement.isInitialized itself.
     /// </summary>
     void initializeUnityAds()
     {
@@ -133,6 +135,8 @@ public class AdsManagerCustom : MonoBehaviour
             //Auto show the banner after initalize
             if(GoogleBanner)
                 ShowBanner();
+            else
+                HideBanner();
 
         }
     }
@@ -208,6 +212,9 @@ public class AdsManagerCustom : MonoBehaviour
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
+                // An interstitial shows once; a fresh one takes the next load.
+                interstitial = new InterstitialAd(TestMode ? "ca-app-pub-3940256099942544/1033173712" : interstitialId);
+                interstitial.OnAdFailedToLoad += Interstitial_OnAdFailedToLoad;
                 return true;
             }
             else
@@ -224,10 +231,12 @@ public class AdsManagerCustom : MonoBehaviour
     {
         if (has(isAvailable.AdmobRewarded))
         {
-            // Removing before adding keeps exactly one subscription, so the reward fires once per
-            // completed view however often this is called.
+            // Removing before adding keeps exactly one subscription each, so the reward fires once per
+            // completed view and the next video loads once it closes, however often this is called.
             rewardBasedVideo.OnAdRewarded -= RewardedVideoCallback;
             rewardBasedVideo.OnAdRewarded += RewardedVideoCallback;
+            rewardBasedVideo.OnAdClosed -= RewardedVideo_OnAdClosed;
+            rewardBasedVideo.OnAdClosed += RewardedVideo_OnAdClosed;
             // Overwrites any pending callback; only the most recent requester is rewarded.
             rewardCallBack = _successCallback;
             rewardBasedVideo.Show();
@@ -240,6 +249,11 @@ public class AdsManagerCustom : MonoBehaviour
     void RewardedVideoCallback(object sender, Reward e)
     {
         rewardCallBack();
+    }
+
+    void RewardedVideo_OnAdClosed(object sender, EventArgs e)
+    {
+        rewardBasedVideo.LoadAd(_rewardVideo, TestMode ? "ca-app-pub-3940256099942544/5224354917" : rewardBasedVideoAdId);
     }
 
     /// <summary>
@@ -290,8 +304,8 @@ public class AdsManagerCustom : MonoBehaviour
     */ 
     bool has(isAvailable _cmd)
     {
-        // AdMob cases only check that objects exist after initialization, not that an ad is
-        // loaded; Unity cases check placement readiness.
+        // AdMob cases check that objects exist after initialization, and only the rewarded one that
+        // an ad is loaded; Unity cases check placement readiness.
         switch (_cmd)
         {
             case isAvailable.AdmobBanner:
@@ -320,7 +334,7 @@ public class AdsManagerCustom : MonoBehaviour
             case isAvailable.AdmobRewarded:
                 if (isInitialized.Admob)
                 {
-                    if (rewardBasedVideo != null)
+                    if (rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
                         return true;
                     else
                         return false;
@@ -329,7 +343,7 @@ public class AdsManagerCustom : MonoBehaviour
                     return false;
 
             case isAvailable.UnityInterstitial:
-                if (isInitialized.UnityAds)
+                if (Advertisement.isInitialized)
                 {
                     if (Advertisement.IsReady())
                         return true;
@@ -340,7 +354,7 @@ public class AdsManagerCustom : MonoBehaviour
                     return false;
 
             case isAvailable.UnityRewarded:
-                if (isInitialized.UnityAds)
+                if (Advertisement.isInitialized)
                 {
                     if (Advertisement.IsReady("rewardedVideo"))
                         return true;

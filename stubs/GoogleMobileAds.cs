@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api): no ad network; a load is remembered
-// and showing an ad prints its id. Only what src/ calls.
+// and showing an ad prints its id. A loaded banner shows itself; an interstitial object and a loaded
+// rewarded video are used up by one showing. Only what src/ calls.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -42,6 +43,7 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         readonly AdPosition position;
+        bool shown;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -51,23 +53,28 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            Show();
         }
 
         public void Show()
         {
-            Console.WriteLine("AdMob banner " + adUnitId + " at " + position);
+            if (!shown)
+                Console.WriteLine("AdMob banner " + adUnitId + " at " + position);
+            shown = true;
         }
 
         public void Hide()
         {
-            Console.WriteLine("AdMob banner hidden");
+            if (shown)
+                Console.WriteLine("AdMob banner hidden");
+            shown = false;
         }
     }
 
     public class InterstitialAd
     {
         readonly string adUnitId;
-        bool loaded;
+        bool loaded, used;
 
         public InterstitialAd(string adUnitId)
         {
@@ -85,7 +92,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
+            loaded = !used;
         }
 
         public bool IsLoaded()
@@ -94,12 +101,13 @@ namespace GoogleMobileAds.Api
         }
 
         /// <summary>
-        /// Uses the loaded ad up: IsLoaded is false until the next LoadAd.
+        /// Uses the object up: it loads no other ad.
         /// </summary>
         public void Show()
         {
             Console.WriteLine("AdMob interstitial " + adUnitId);
             loaded = false;
+            used = true;
         }
     }
 
@@ -113,6 +121,7 @@ namespace GoogleMobileAds.Api
         }
 
         public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
 
         /// <summary>
         /// Loads a video when the id is not empty; an empty one leaves none loaded.
@@ -122,13 +131,24 @@ namespace GoogleMobileAds.Api
             loadedId = adUnitId;
         }
 
+        public bool IsLoaded()
+        {
+            return !string.IsNullOrEmpty(loadedId);
+        }
+
+        /// <summary>
+        /// Plays the loaded video to its end, uses it up, rewards and closes.
+        /// </summary>
         public void Show()
         {
-            if (string.IsNullOrEmpty(loadedId))
+            if (!IsLoaded())
                 return;
             Console.WriteLine("AdMob rewarded " + loadedId);
+            loadedId = null;
             if (OnAdRewarded != null)
                 OnAdRewarded(this, new Reward());
+            if (OnAdClosed != null)
+                OnAdClosed(this, EventArgs.Empty);
         }
     }
 

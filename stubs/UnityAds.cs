@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (namespace UnityEngine.Advertisements): no ad network; showing an ad prints
-// its placement and hands the viewer's result on. Only what src/ calls.
+// its placement and hands the viewer's result on; initialization finishes at the end of the frame
+// (GameObject.Frame), not within Initialize. Only what src/ calls.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -11,11 +12,25 @@ namespace UnityEngine.Advertisements
         /// </summary>
         public static ShowResult viewerResult = ShowResult.Finished;
 
-        public static bool isInitialized { get; private set; }
+        static string startingGameId, gameId;
+
+        /// <summary>
+        /// True once the frame that called Initialize with a game id has ended.
+        /// </summary>
+        public static bool isInitialized
+        {
+            get { return !string.IsNullOrEmpty(gameId); }
+        }
 
         public static void Initialize(string gameId)
         {
-            isInitialized = !string.IsNullOrEmpty(gameId);
+            startingGameId = gameId;
+            Advertisement.gameId = null;
+        }
+
+        internal static void EndOfFrame()
+        {
+            gameId = startingGameId;
         }
 
         public static void Initialize(string gameId, bool testMode)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (namespace UnityEngine): only what src/ calls, plus
-// GameObject.Frame, which runs one frame of the engine for the start and the tests.
+// GameObject.Frame, which runs one frame of the engine (and ends it for Unity Ads) for the start and
+// the tests.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -16,6 +17,14 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             target.survivesSceneLoads = true;
+        }
+
+        /// <summary>
+        /// Takes a GameObject out of the scene: no later frame starts or updates it.
+        /// </summary>
+        public static void Destroy(Object target)
+        {
+            GameObject.all.Remove(target as GameObject);
         }
 
         public static implicit operator bool(Object exists)
@@ -45,7 +54,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        static readonly List<GameObject> all = new List<GameObject>();
+        internal static readonly List<GameObject> all = new List<GameObject>();
         static readonly HashSet<Component> started = new HashSet<Component>();
         readonly List<Component> components = new List<Component>();
         public readonly Transform transform = new Transform();
@@ -98,6 +107,7 @@ namespace UnityEngine
             }
             foreach (Component script in scripts)
                 Call(script, "Update");
+            Advertisements.Advertisement.EndOfFrame();
         }
 
         static void Call(Component script, string name)

@@ -29,10 +29,11 @@ public class ScriptsTests : IDisposable
     }
 
     /// <summary>
-    /// Adds a manager, lets the inspector fill its ids and runs a frame.
+    /// Starts the game afresh with a manager, lets the inspector fill its ids and runs a frame.
     /// </summary>
     void Started(Action<AdIdsManager> inspector)
     {
+        GameManager.Instance.firstime = false;
         inspector(new GameObject().AddComponent<AdsManagerCustom>().GetComponent<AdIdsManager>());
         GameObject.Frame();
     }
@@ -60,6 +61,9 @@ public class ScriptsTests : IDisposable
 
         AdsManagerCustom.instance.HideBanner();
         Assert.Contains("AdMob banner hidden", Shown());
+
+        Started(ids => ids.TestMode = true);
+        Assert.EndsWith("AdMob banner hidden", Shown().Trim());
     }
 
     [Fact]
@@ -76,6 +80,7 @@ public class ScriptsTests : IDisposable
     public void GameInterstitialTriesUnityThenAdmobAndNothingWhenAdsAreRemoved()
     {
         Started(ids => { ids.TestMode = true; ids.unityAdsKey = "1234567"; });
+        Shown();
         PlayerPrefs.SetString("RemoveAds", "true");
         try
         {
@@ -90,6 +95,7 @@ public class ScriptsTests : IDisposable
         Assert.Equal("Unity Ads: video", Shown().Trim());
 
         Started(ids => ids.TestMode = true);
+        Shown();
         AdsManagerCustom.instance.showHeyzapInterstitial();
         Assert.Equal(TestInterstitial, Shown().Trim());
     }
@@ -137,7 +143,7 @@ public class ScriptsTests : IDisposable
 
         Started(ids => { ids.appId = "app"; ids.interstitialId = "interstitial"; ids.bannerId = "banner"; });
         Shown();
-        AdsManagerCustom.instance.ShowAdmobRewardedVideo(Reward);
+        Assert.False(AdsManagerCustom.instance.ShowAdmobRewardedVideo(Reward));
         Assert.Equal(2, rewards);
         Assert.DoesNotContain("AdMob rewarded", Shown());
     }
@@ -156,23 +162,18 @@ public class ScriptsTests : IDisposable
     }
 
     [Fact]
-    public void AwakeKeepsOnlyTheFirstManagerAcrossScenesAndMakesTheNewestTheInstance()
+    public void AwakeKeepsOnlyTheFirstManagerAcrossScenesAndDestroysLaterCopies()
     {
-        bool firstime = GameManager.Instance.firstime;
-        GameManager.Instance.firstime = false;
-        try
-        {
-            AdsManagerCustom first = new GameObject().AddComponent<AdsManagerCustom>();
-            AdsManagerCustom second = new GameObject().AddComponent<AdsManagerCustom>();
+        Started(ids => { });
+        AdsManagerCustom first = AdsManagerCustom.instance;
+        AdIdsManager second = new GameObject().AddComponent<AdsManagerCustom>().GetComponent<AdIdsManager>();
+        second.TestMode = true;
+        second.GoogleBanner = true;
+        GameObject.Frame();
 
-            Assert.True(first.gameObject.survivesSceneLoads);
-            Assert.False(second.gameObject.survivesSceneLoads);
-            Assert.Same(second, AdsManagerCustom.instance);
-        }
-        finally
-        {
-            GameManager.Instance.firstime = firstime;
-        }
+        Assert.True(first.gameObject.survivesSceneLoads);
+        Assert.Same(first, AdsManagerCustom.instance);
+        Assert.DoesNotContain("AdMob banner", Shown());
     }
 
     [Fact]
