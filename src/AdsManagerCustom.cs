@@ -62,7 +62,7 @@ public class AdsManagerCustom : MonoBehaviour
         rewardBasedVideoAdId = config.rewardBasedVideoAdId;
         bannerId = config.bannerId;
         appId = config.appId;
-        bannerPosition = (BannerPosition)config.bannerPosition;
+        bannerPosition = config.bannerPosition;
         GoogleBanner = config.GoogleBanner;
         GoogleReward = config.GoogleReward;
     }
